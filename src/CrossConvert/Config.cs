@@ -1,0 +1,38 @@
+namespace CrossConvert
+{
+    using System.Reflection;
+    using System.IO;
+
+
+
+    /// <summary>
+    /// Paths are built from the folder of the running assembly, so the data files must sit in a
+    /// Data folder beside the program.
+    /// </summary>
+    public class Config
+    {
+        public static string localPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+        /// <summary>
+        /// The four size tables differ only in file name; each repeats the folder lookup that
+        /// localPath already holds.
+        /// </summary>
+        public static string manDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Data\\man.base";
+        public static string womanDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Data\\woman.base";
+        public static string boyDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Data\\boy.base";
+        public static string girlDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\Data\\girl.base";
+
+        public static string xmlLangFName = localPath + "\\LangConfig.xml";
+        public static string logFile = localPath + "\\Log.txt";
+        
+        /// <summary>
+        /// Start as null until a language is chosen.
+        /// </summary>
+        public static string lastMainLanguage = null;
+        public static string lastSecondLanguage = null;
+       
+        public Config()
+        {
+        }
+
+    }
+}
