@@ -11,15 +11,15 @@ namespace CrossConvert
     /// </summary>
     public class Config
     {
-        public static string localPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+        public static string localPath = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
         /// <summary>
         /// The four size tables differ only in file name; each repeats the folder lookup that
         /// localPath already holds.
         /// </summary>
-        public static string manDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Data\\man.base";
-        public static string womanDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Data\\woman.base";
-        public static string boyDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Data\\boy.base";
-        public static string girlDBFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Data\\girl.base";
+        public static string manDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\man.base";
+        public static string womanDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\woman.base";
+        public static string boyDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\boy.base";
+        public static string girlDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\girl.base";
 
         public static string xmlLangFName = localPath + "\\LangConfig.xml";
         public static string logFile = localPath + "\\Log.txt";

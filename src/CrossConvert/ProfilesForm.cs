@@ -27,7 +27,7 @@ namespace CrossConvert
     /// CodeBase is the assembly's location, so profiles are read from a Profiles folder beside the
     /// executable.
     /// </summary>
-    private string locationOfProfiles = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\Profiles\";
+    private string locationOfProfiles = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + @"\Profiles\";
 
     /// <summary>
     /// Updated on row select but never read by the buttons, which use ActiveRowIndex directly.

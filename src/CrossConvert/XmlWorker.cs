@@ -21,7 +21,7 @@ namespace CrossConvert
 		/// Each profile is stored as "&lt;name&gt;.xml" in a Profiles folder beside the assembly.
 		/// The name goes into the path unchanged.
 		/// </summary>
-		string locationOfProfiles = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Profiles\\";
+		string locationOfProfiles = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Profiles\\";
 
 		/// <summary>
 		/// set the properties of xml file.
