@@ -85,11 +85,31 @@ namespace CrossConvert.Tests
 			return messages;
 		}
 
+		/// <summary>Runs a test on a new main window, answering message boxes as Run does.</summary>
+		public static List<string> Use(Action<Program> test, params DialogResult[] answers)
+		{
+			return Run(() =>
+			{
+				using (Program p = new Program())
+					test(p);
+			}, null, answers);
+		}
+
 		/// <summary>Runs the program's own start, MainForm.Main, until a form closes it.</summary>
 		public static List<string> Start(Action<Form> onForm, params DialogResult[] answers)
 		{
 			MethodInfo main = typeof(MainForm).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
-			return Run(() => main.Invoke(null, null), onForm, answers);
+			HashSet<MainForm> started = new HashSet<MainForm>();
+			List<string> messages = Run(() => main.Invoke(null, null), f =>
+			{
+				if (f is MainForm)
+					started.Add((MainForm)f);
+				onForm(f);
+			}, answers);
+			// The registration timer outlives its window; it must not tick into the next test.
+			foreach (MainForm f in started)
+				Field<Timer>(f, "regTimer").Dispose();
+			return messages;
 		}
 
 		public static object Field(object o, string name)

@@ -10,13 +10,13 @@ namespace CrossConvert.Tests
 	public class StartTests
 	{
 		[Fact]
-		public void StartShowsTheSplashThenTheGenderButtonsAndTheList()
+		public void StartShowsTheSplashThenTheGenderButtonsAndTheMansCategories()
 		{
 			Harness.Reset();
 			DateTime started = DateTime.Now;
 			TimeSpan loading = TimeSpan.Zero;
 			string[] buttons = null;
-			AdvancedList list = null;
+			string[] rows = null;
 			Harness.Start(f =>
 			{
 				MainForm main = f as MainForm;
@@ -24,13 +24,14 @@ namespace CrossConvert.Tests
 					return;
 				loading = DateTime.Now - started;
 				buttons = Harness.Field<Control>(main, "topButtons").Controls.OfType<ColorButton>().Select(b => b.Text).ToArray();
-				list = Harness.Field<AdvancedList>(main, "clothesList");
+				AdvancedList list = Harness.Field<AdvancedList>(main, "clothesList");
 				Assert.True(list.Visible);
+				rows = list.DataRows.Select(r => r.StringData[0]).ToArray();
 				main.Close();
 			});
 			Assert.True(loading >= TimeSpan.FromSeconds(2), "the splash shows for two seconds");
-			Assert.Equal(4, buttons.Length);
-			Assert.NotNull(list);
+			Assert.Equal(new[] { "Men", "Women", "Boys", "Girls" }, buttons);
+			Assert.Equal(new[] { "Shirts", "Suits", "Shoes" }, rows);
 		}
 	}
 }

@@ -418,6 +418,7 @@ namespace CrossConvert
 					clothesList.ActiveRowIndex-=1;
 					break;
 				case "Return":
+				case "Enter": // Mono names the same key Enter
 					SelectingClothesListRow();
 					break;
 			}

@@ -19,6 +19,8 @@ namespace CrossConvert
 		{
 			activeButtonColor = AdvListConfig.ActiveButtonBackColor;
 			idleButtonColor = AdvListConfig.ButtonBackColor;
+			// Takes no focus, as on the device, so the arrow keys reach the form's KeyDown.
+			SetStyle(ControlStyles.Selectable, false);
 			Init();
 		}
 

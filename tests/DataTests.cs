@@ -1,0 +1,41 @@
+using System.IO;
+using CrossConvert.DataBase;
+using Xunit;
+
+namespace CrossConvert.Tests
+{
+	public class DataTests
+	{
+		[Fact]
+		public void AMissingTableIsReportedAndGivesNoRows()
+		{
+			string missing = Path.Combine(Harness.Home, "none.base");
+			System.Collections.ArrayList categories = null;
+			var messages = Harness.Run(() => categories = new DBOperations(missing).GetBINCategories());
+			Assert.Empty(categories);
+			Assert.Equal(new[] { "Function: {CanRead} - Cannot read file: " + missing, "Error#15: There is no \\Data\\*.base files!" }, messages);
+		}
+
+		[Fact]
+		public void AMissingTextShowsItsKeyAndAMissingPackAFatalError()
+		{
+			Assert.Equal("Size", ResourceReader.GetExternalValue("txtSize", "System", "English"));
+			Assert.True(ResourceReader.status_GetExternalValue);
+			Assert.Equal("{LangEnglish.Dict.99}", ResourceReader.GetExternalValue("99", "Dict", "English"));
+			Assert.False(ResourceReader.status_GetExternalValue);
+			Assert.Equal("FATAL ERROR:#17", ResourceReader.GetExternalValue("txtSize", "System", "Latin"));
+		}
+
+		[Fact]
+		public void ABrokenLanguageFileFallsBackToEnglish()
+		{
+			Harness.Reset();
+			File.WriteAllText(Config.xmlLangFName, "<LanguageInfo><Main>German</Main></LanguageInfo>");
+			string[] pair = null;
+			var messages = Harness.Run(() => pair = LanguageForm.Get2Languages());
+			Assert.Equal(new[] { "Wrong configuration in data" }, messages);
+			Assert.Equal(new[] { "English", "English" }, pair);
+			Assert.Equal(new[] { "English", "English" }, LanguageForm.Get2Languages());
+		}
+	}
+}
