@@ -47,7 +47,8 @@ namespace CrossConvert.Tests
 		/// <summary>
 		/// Runs action while a timer on this thread answers each message box in turn (OK, or the
 		/// next of answers) and hands every other open form to onForm at each tick; returns the
-		/// messages shown.
+		/// messages shown. A step of onForm that opens a modal window must be posted (BeginInvoke),
+		/// as the timer does not tick inside its own tick.
 		/// </summary>
 		public static List<string> Run(Action action, Action<Form> onForm = null, params DialogResult[] answers)
 		{
@@ -55,21 +56,32 @@ namespace CrossConvert.Tests
 			DateTime deadline = DateTime.Now.AddSeconds(30);
 			Timer timer = new Timer();
 			timer.Interval = 50;
+			Exception failure = null;
 			timer.Tick += delegate
 			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+				try
 				{
 					if (DateTime.Now > deadline)
-						f.Close();
-					else if (f.GetType().Name == "MessageBoxForm")
+						Application.ExitThread();
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
 					{
-						if (!f.Visible || f.DialogResult != DialogResult.None)
-							continue;
-						messages.Add((string)Field(f, "msgbox_text"));
-						f.DialogResult = messages.Count <= answers.Length ? answers[messages.Count - 1] : DialogResult.OK;
+						if (DateTime.Now > deadline || failure != null)
+							f.Close();
+						else if (f.GetType().Name == "MessageBoxForm")
+						{
+							if (!f.Visible || f.DialogResult != DialogResult.None)
+								continue;
+							messages.Add((string)Field(f, "msgbox_text"));
+							f.DialogResult = messages.Count <= answers.Length ? answers[messages.Count - 1] : DialogResult.OK;
+						}
+						else if (onForm != null)
+							onForm(f);
 					}
-					else if (onForm != null)
-						onForm(f);
+				}
+				catch (Exception e)
+				{
+					// A failing check ends the run instead of stopping the timer.
+					failure = failure ?? e;
 				}
 			};
 			timer.Start();
@@ -81,6 +93,8 @@ namespace CrossConvert.Tests
 			{
 				timer.Dispose();
 			}
+			if (failure != null)
+				throw new Exception("A check during the run failed", failure);
 			Assert.True(DateTime.Now <= deadline, "timed out");
 			return messages;
 		}
@@ -110,6 +124,15 @@ namespace CrossConvert.Tests
 			foreach (MainForm f in started)
 				Field<Timer>(f, "regTimer").Dispose();
 			return messages;
+		}
+
+		/// <summary>
+		/// The main window has loaded and its registration check has run: closing it sooner
+		/// would leave that check's message box to swallow the window's quit.
+		/// </summary>
+		public static bool Ready(Form f)
+		{
+			return f is MainForm && ((MainForm)f).loaded && !Field<Timer>(f, "regTimer").Enabled && !Application.OpenForms.Cast<Form>().Any(x => x.Modal);
 		}
 
 		public static object Field(object o, string name)

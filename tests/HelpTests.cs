@@ -14,11 +14,12 @@ namespace CrossConvert.Tests
 		public void AboutAndHelpWriteThePagesAndOpenThemAndExitSavesThePairAndRemovesThem()
 		{
 			Harness.Reset();
+			Harness.AcceptLicence();
 			LanguageForm.SetLanguage("German", "English");
 			Harness.Start(f =>
 			{
 				MainForm main = f as MainForm;
-				if (main == null || !main.loaded)
+				if (!Harness.Ready(f))
 					return;
 				Harness.Field<MenuItem>(main, "menuAboutItem").PerformClick();
 				Harness.Field<MenuItem>(main, "menuHelpItem1").PerformClick();

@@ -13,6 +13,7 @@ namespace CrossConvert.Tests
 		public void StartShowsTheSplashThenTheGenderButtonsAndTheMansCategories()
 		{
 			Harness.Reset();
+			Harness.AcceptLicence();
 			DateTime started = DateTime.Now;
 			TimeSpan loading = TimeSpan.Zero;
 			string[] buttons = null;
@@ -20,7 +21,7 @@ namespace CrossConvert.Tests
 			Harness.Start(f =>
 			{
 				MainForm main = f as MainForm;
-				if (main == null || !main.loaded)
+				if (!Harness.Ready(f))
 					return;
 				loading = DateTime.Now - started;
 				buttons = Harness.Field<Control>(main, "topButtons").Controls.OfType<ColorButton>().Select(b => b.Text).ToArray();

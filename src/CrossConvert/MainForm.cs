@@ -43,6 +43,7 @@ namespace CrossConvert
 		public System.Windows.Forms.ImageList flags2List;
 		private LanguageForm langForm;
 		private DictionaryForm dictForm;
+		private ProfilesForm profilesForm;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Label label2;
@@ -54,6 +55,7 @@ namespace CrossConvert
 		private System.Windows.Forms.MenuItem menuHelpItem;
 		private System.Windows.Forms.MenuItem menuHelpItem1;
 		private System.Windows.Forms.MenuItem menuDictionaryItem;
+		private System.Windows.Forms.MenuItem menuProfilesItem;
 		private System.Windows.Forms.Timer regTimer;
 		private int textCellsCount;
 
@@ -119,6 +121,7 @@ namespace CrossConvert
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuLanguageItem = new System.Windows.Forms.MenuItem();
             this.menuDictionaryItem = new System.Windows.Forms.MenuItem();
+            this.menuProfilesItem = new System.Windows.Forms.MenuItem();
             this.menuHelpItem = new System.Windows.Forms.MenuItem();
             this.menuAboutItem = new System.Windows.Forms.MenuItem();
             this.menuItem6 = new System.Windows.Forms.MenuItem();
@@ -137,6 +140,7 @@ namespace CrossConvert
             // 
             this.mainMenu1.MenuItems.Add(this.menuLanguageItem);
             this.mainMenu1.MenuItems.Add(this.menuDictionaryItem);
+            this.mainMenu1.MenuItems.Add(this.menuProfilesItem);
             this.mainMenu1.MenuItems.Add(this.menuHelpItem);
             // 
             // menuLanguageItem
@@ -148,6 +152,11 @@ namespace CrossConvert
             // 
             this.menuDictionaryItem.Text = "&Dictionary";
             this.menuDictionaryItem.Click += new System.EventHandler(this.menuDictionaryItem_Click);
+            // 
+            // menuProfilesItem
+            // 
+            this.menuProfilesItem.Text = "&Profiles";
+            this.menuProfilesItem.Click += new System.EventHandler(this.menuProfilesItem_Click);
             // 
             // menuHelpItem
             // 
@@ -305,6 +314,10 @@ namespace CrossConvert
       // The log starts empty on every launch because any file left from an earlier run is removed.
       if (File.Exists(Config.logFile)) 
         File.Delete(Config.logFile);
+      // The agreement shows at each start until its Accept button has created this key.
+      if (OpenNETCF.Win32.Registry.LocalMachine.OpenSubKey("HKEY_LOCAL_MACHINE\\SOFTWARE\\ZENNODOR\\ShoppingFeverEULA") == null)
+        Application.Run(new LicenceForm());
+      else
 		  Application.Run(new MainForm());
 		}
 
@@ -1425,6 +1438,12 @@ namespace CrossConvert
 				dictForm = new DictionaryForm();
 				dictForm.Show();
 			}
+		}
+
+		private void menuProfilesItem_Click(object sender, System.EventArgs e)
+		{
+			profilesForm = new ProfilesForm();
+			profilesForm.Show();
 		}
 
 		private void menuHelpItem1_Click(object sender, System.EventArgs e)
