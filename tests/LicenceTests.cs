@@ -21,7 +21,7 @@ namespace CrossConvert.Tests
 			Registry.LocalMachine.OpenSubKey(Trial, true).SetValue(name, Date(value));
 		}
 
-		/// <summary>Starts the program and notes the windows it shows; Button(form) presses one.</summary>
+		/// <summary>Starts the program, notes the windows it shows and presses press(form) on the agreement.</summary>
 		private static List<string> StartAndPress(Func<Form, Button> press, List<string> shown)
 		{
 			HashSet<Form> pressed = new HashSet<Form>();
