@@ -13,6 +13,8 @@ namespace CrossConvert.Tests
 		public Program()
 		{
 			Main = new MainForm();
+			// Application.Run gives the window its handle at once; the list is shown through it.
+			System.IntPtr window = Main.Handle;
 			Harness.WaitFor(() => Main.loaded);
 		}
 

@@ -797,8 +797,12 @@ namespace CrossConvert
         this.loaded = false;
         for (int index = 0; index < 10; ++index)
           Thread.Sleep(kSplashUpdateInterval_ms);
-        this.clothesList.Visible = true;
-        this.Refresh();
+        // The list and the form belong to the UI thread, so they are shown from there.
+        this.Invoke(new EventHandler(delegate
+        {
+          this.clothesList.Visible = true;
+          this.Refresh();
+        }));
         this.loaded = true;
       }
 
