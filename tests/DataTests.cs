@@ -1,5 +1,8 @@
+using System.Collections;
 using System.IO;
+using System.Linq;
 using CrossConvert.DataBase;
+using CrossConvert.DBManager;
 using Xunit;
 
 namespace CrossConvert.Tests
@@ -14,6 +17,21 @@ namespace CrossConvert.Tests
 			var messages = Harness.Run(() => categories = new DBOperations(missing).GetBINCategories());
 			Assert.Empty(categories);
 			Assert.Equal(new[] { "Function: {CanRead} - Cannot read file: " + missing, "Error#15: There is no \\Data\\*.base files!" }, messages);
+		}
+
+		[Fact]
+		public void TheBraQueryGivesThreePartsAndLeavesItsTableClosed()
+		{
+			string table = Path.Combine(Harness.Home, "bras.base");
+			File.Delete(table);
+			FileManager writer = new FileManager(table);
+			writer.OpenStreamForWrite();
+			foreach (int category in new[] { 15, 16, 17 })
+				writer.WriteRecord(new CrossConvert.DBManager.FileInfo { categoryID = category, measureID = 3, indexID = category - 14, val = "B" + category });
+			writer.CloseAll();
+			ArrayList[] parts = new DBOperations(table).GetBINBraResult(1, 2, 3);
+			Assert.Equal(new[] { "B15", "B16", "B17" }, parts.Select(part => ((strResult)part[0]).val));
+			using (File.Open(table, FileMode.Open, FileAccess.ReadWrite, FileShare.None)) { }
 		}
 
 		[Fact]

@@ -323,6 +323,7 @@ namespace CrossConvert.DataBase
                 }
                
             }
+            f.CloseAll();
            
             // Each slot always holds a list, empty when nothing matched.
             braList[0]=retList1;
