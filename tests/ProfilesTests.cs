@@ -64,6 +64,28 @@ namespace CrossConvert.Tests
 		}
 
 		[Fact]
+		public void AnEditThatFailsLeavesTheNextEditOnTheSameWorkerWorking()
+		{
+			string file = Path.Combine(Config.localPath, "Profiles", "emil.xml");
+			try
+			{
+				Profile profile = new Profile();
+				profile.ProfileName = "emil";
+				profile.Size = "44";
+				XmlWorker worker = new XmlWorker();
+				File.WriteAllText(file, "<emil><size>42</size><size>43</size></emil>");
+				Assert.False(worker.EditXmlProfile(profile));
+				File.WriteAllText(file, "<emil><size>42</size></emil>");
+				Assert.True(worker.EditXmlProfile(profile));
+				Assert.Contains("<size>44</size>", File.ReadAllText(file));
+			}
+			finally
+			{
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
 		public void AddingAProfileMovesNamesBetweenItsTwoLists()
 		{
 			AddNewProfile form = new AddNewProfile();

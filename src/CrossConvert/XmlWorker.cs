@@ -156,6 +156,9 @@ namespace CrossConvert
 			}
 			catch
 			{
+				// clear the fields, so the next edit starts empty
+				this.profileHash.Clear();
+				this.indexOfTag = -1;
 				return false;
 			}
 		}
@@ -205,10 +208,8 @@ namespace CrossConvert
 				//write to file
 				xdoc.Save(locationOfXml);
 				//populate xml profile
-				this.EditXmlProfile(profile);
-				// Reports success once the empty file is saved. The result of EditXmlProfile is
-				// not checked.
-				return true;
+				// Reports success only when the properties were written too.
+				return this.EditXmlProfile(profile);
 			}
 			catch
 			{
