@@ -30,7 +30,7 @@ namespace CrossConvert
 		private int imageIndex = -1;
 		private int template = 0;
 		private int selectedTemplate = 1;
-		private int selectedItemIndex;
+		private int selectedItemIndex = -1;
 		#endregion
 
 		/// <summary>
@@ -46,12 +46,18 @@ namespace CrossConvert
 			}
 			// Initializes a XmlTextReader object.
 			XmlTextReader reader = new XmlTextReader(Config.xmlLangFName);
-			// Stops the reader from fetching DTDs or external entities that the file refers to.
-			reader.XmlResolver = null;
-			reader.MoveToContent();	
-			string s = reader.ReadElementString();
-			reader.Close();
-			return s;
+			try
+			{
+				// Stops the reader from fetching DTDs or external entities that the file refers to.
+				reader.XmlResolver = null;
+				reader.MoveToContent();	
+				string s = reader.ReadElementString();
+				return s;
+			}
+			finally
+			{
+				reader.Close();
+			}
 		}
 		
 		/// <summary>
@@ -263,6 +269,10 @@ namespace CrossConvert
 						catch(Exception e)
 						{
 							MessageBox.Show(e.Message);
+						}
+						if (bmp == null)
+						{
+							bmp = new Bitmap(1, 1);
 						}
 						f.display = ResourceReader.GetExternalValue("display", "CodeName", f.fname);
 						AddToAdvancedList(f.display, bmp, f.fname);
