@@ -137,13 +137,13 @@ namespace CrossConvert
 				//
 
 				RowTemplate reTemplate2 = new RowTemplate();
-				reTemplate1.Name = "template";
+				reTemplate2.Name = "template";
 
 				TextCell textCell2 = new TextCell();
-				txtCell1.Name = "txt";				
+				textCell2.Name = "txt";				
 				
 				TextCell rightTextCell2 = new TextCell();
-				rightTextCell.Name = "right";
+				rightTextCell2.Name = "right";
 
 				ImageCell imgCell2 = new ImageCell();
 				imgCell2.Name = "img";
