@@ -14,12 +14,12 @@ namespace CrossConvert.DataBase
 
         public DBArray()
         {
-            Count++;
+            System.Threading.Interlocked.Increment(ref Count);
         }
 
         ~DBArray()
         {
-            Count--;
+            System.Threading.Interlocked.Decrement(ref Count);
         }
 
 	  		
@@ -202,6 +202,7 @@ namespace CrossConvert.DataBase
         {
             DBManager.FileManager f = new DBManager.FileManager(DBName);
             ArrayList retList = new ArrayList();
+            ArrayList values = new ArrayList();
             f.OpenStreamForRead();
             string tmpVal = string.Empty;
             while (f.CanRead())
@@ -211,10 +212,11 @@ namespace CrossConvert.DataBase
                 if (category == tmpInfo.categoryID && country == tmpInfo.measureID && tmpInfo.val!="_")
                 {
                     // Padding happens before the duplicate test, so duplicates are judged on the
-                    // padded value and the record itself.
+                    // padded value; the first record with a value is kept.
                     tmpInfo.val = FillValue(tmpInfo.val);
-                    if (FindMyObject(retList, tmpInfo) < 0)
+                    if (FindMyObject(values, tmpInfo.val) < 0)
                     {
+                        values.Add(tmpInfo.val);
                         retList.Add(tmpInfo);
                     }
                 }
