@@ -83,8 +83,8 @@ namespace CrossConvert
             }
             catch (Exception e2)
             {
-                // Any load or lookup failure yields this fixed text, and the status flag keeps its
-                // previous value.
+                // Any load or lookup failure yields this fixed text and clears the status flag.
+                status_GetExternalValue = false;
                 return "FATAL ERROR:#17";
             }
         }
