@@ -12,14 +12,10 @@ namespace CrossConvert
     public class Config
     {
         public static string localPath = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-        /// <summary>
-        /// The four size tables differ only in file name; each repeats the folder lookup that
-        /// localPath already holds.
-        /// </summary>
-        public static string manDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\man.base";
-        public static string womanDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\woman.base";
-        public static string boyDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\boy.base";
-        public static string girlDBFile = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Data\\girl.base";
+        public static string manDBFile = localPath + "\\Data\\man.base";
+        public static string womanDBFile = localPath + "\\Data\\woman.base";
+        public static string boyDBFile = localPath + "\\Data\\boy.base";
+        public static string girlDBFile = localPath + "\\Data\\girl.base";
 
         public static string xmlLangFName = localPath + "\\LangConfig.xml";
         public static string logFile = localPath + "\\Log.txt";

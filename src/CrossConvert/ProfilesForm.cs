@@ -7,7 +7,6 @@ using ColorButtonControl;
 using Resco.Controls;
 
 using System.IO; // for locationOfProfiles
-using System.Reflection;
 
 namespace CrossConvert
 {
@@ -24,10 +23,9 @@ namespace CrossConvert
     private ColorButton btnView;
 
     /// <summary>
-    /// CodeBase is the assembly's location, so profiles are read from a Profiles folder beside the
-    /// executable.
+    /// Profiles are read from a Profiles folder beside the executable.
     /// </summary>
-    private string locationOfProfiles = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + @"\Profiles\";
+    private string locationOfProfiles = Config.localPath + @"\Profiles\";
 
     /// <summary>
     /// Updated on row select but never read by the buttons, which use ActiveRowIndex directly.

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using System.Reflection;
 using System.Collections;
 using System.IO;
 
@@ -21,7 +20,7 @@ namespace CrossConvert
 		/// Each profile is stored as "&lt;name&gt;.xml" in a Profiles folder beside the assembly.
 		/// The name goes into the path unchanged.
 		/// </summary>
-		string locationOfProfiles = Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) + "\\Profiles\\";
+		string locationOfProfiles = Config.localPath + "\\Profiles\\";
 
 		/// <summary>
 		/// set the properties of xml file.
