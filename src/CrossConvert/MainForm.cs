@@ -84,7 +84,7 @@ namespace CrossConvert
 			topButtons.SetStringsForButtons(languages[0]);
 			SetStringsForMenuItems();
 			SetSystemStrings();
-			this.KeyDown+=new KeyEventHandler(Form1_KeyDown);
+			this.KeyDown+=new KeyEventHandler(MainForm_KeyDown);
 			InitClothesList();
 			panel1.BackColor=AdvListConfig.EvenItemBackColor;
 			label1.ForeColor=AdvListConfig.ItemForeColor;
@@ -304,7 +304,7 @@ namespace CrossConvert
             this.Menu = this.mainMenu1;   
             this.MinimizeBox=false;
             this.Text = "Shopping Fever";
-            this.Closing+=new CancelEventHandler(Form1_Closing);
+            this.Closing+=new CancelEventHandler(MainForm_Closing);
             this.Load+=new EventHandler(MainForm_Load);
         }
 		#endregion
@@ -380,7 +380,7 @@ namespace CrossConvert
 			}
 		}
 
-		private void Form1_KeyDown(object sender, KeyEventArgs e)
+		private void MainForm_KeyDown(object sender, KeyEventArgs e)
 		{
 			// Set for the whole key handler so that any ActiveRowIndex change made here does not
 			// trigger row selection through RowSelect.
@@ -457,7 +457,7 @@ namespace CrossConvert
 			selectedSizeItemIndex      = -1;
 		}
 
-		private void Form1_Closing(object sender, CancelEventArgs e)
+		private void MainForm_Closing(object sender, CancelEventArgs e)
 		{
 			File.Delete(Config.localPath+"\\Help.htm");
 			File.Delete(Config.localPath+"\\About.htm");
@@ -671,7 +671,7 @@ namespace CrossConvert
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString());
+				MessageBox.Show(ex.Message);
 			}
 		}
 
@@ -781,16 +781,16 @@ namespace CrossConvert
         itemCount++;
       }
       Cursor.Current = Cursors.Default;
-      // The list stays hidden while rows are built. hidecloth shows it about 200 ms later (10 × 20
-      // ms) and sets loaded, which the registration timer waits for.
-      Thread id1 = new Thread(new ThreadStart(this.hidecloth));
-      id1.Start();
+      // The list stays hidden while rows are built. ShowListWhenBuilt shows it about 200 ms later
+      // (10 × 20 ms) and sets loaded, which the registration timer waits for.
+      Thread showThread = new Thread(new ThreadStart(this.ShowListWhenBuilt));
+      showThread.Start();
       // Cleared so later template building does not colour a second cell unless the next list sets
       // the flag again.
       secondLanguageNeeded = false;
     }
 		
-      private void hidecloth()
+      private void ShowListWhenBuilt()
       {
         // loaded stays false until the list is visible. regTimer_Tick acts only once it turns
         // true.
@@ -958,10 +958,9 @@ namespace CrossConvert
 		
 		private void clothesList_HeaderClick(object sender, CellEventArgs e)
 		{
-			int num = e.CellIndex;
 			// Cell 1 is the back image cell. CreateHeaderTemplate adds it only on lists after the
 			// category list.
-			if(num == 1)
+			if(e.CellIndex == 1)
 				ReturnPreviousList();
 		}
 
@@ -1097,14 +1096,14 @@ namespace CrossConvert
 				RowTemplate rowTemplateFooter = new RowTemplate();
 				for(int i=0; i<cellCount;i++)
 				{
-					TextCell textCellSelected = new TextCell();
-					textCellSelected.Bounds = new Rectangle(i*width,0,width,AdvListConfig.TemplateHeight);
-					textCellSelected.TextFont = AdvListConfig.ItemFont;
-					textCellSelected.BackColor = AdvListConfig.ButtonBackColor;
-					textCellSelected.ForeColor = AdvListConfig.HeaderForeColor;
-					textCellSelected.Alignment = AdvListConfig.CellAllignment;
-					textCellSelected.Border = AdvListConfig.BorderType;
-					rowTemplateFooter.CellTemplates.Add(textCellSelected);
+					TextCell textCellFooter = new TextCell();
+					textCellFooter.Bounds = new Rectangle(i*width,0,width,AdvListConfig.TemplateHeight);
+					textCellFooter.TextFont = AdvListConfig.ItemFont;
+					textCellFooter.BackColor = AdvListConfig.ButtonBackColor;
+					textCellFooter.ForeColor = AdvListConfig.HeaderForeColor;
+					textCellFooter.Alignment = AdvListConfig.CellAllignment;
+					textCellFooter.Border = AdvListConfig.BorderType;
+					rowTemplateFooter.CellTemplates.Add(textCellFooter);
 				}
 				rowTemplateFooter.Height = AdvListConfig.HeaderHeight;
 				clothesList.Templates.Add(rowTemplateFooter);
@@ -1125,7 +1124,7 @@ namespace CrossConvert
 				backList.Images.Add(backImage);
 				RowTemplate rowTemplateHeader = new RowTemplate();
 			
-				TextCell textCellSelected = new TextCell();
+				TextCell textCellHeader = new TextCell();
 				ImageCell imageCell = new ImageCell();
 				// The back image is placed just left of the scrollbar so the scrollbar does not
 				// cover it.
@@ -1134,12 +1133,12 @@ namespace CrossConvert
 				imageCell.BackColor = AdvListConfig.ButtonBackColor;
 				imageCell.ImageList = backList;
 				imageCell.ImageIndex = 0;
-				textCellSelected.Bounds = new Rectangle(0,0,clothesList.Width,AdvListConfig.HeaderHeight);
-				textCellSelected.TextFont = AdvListConfig.ItemFont;
-				textCellSelected.BackColor = AdvListConfig.ButtonBackColor;
-				textCellSelected.ForeColor = AdvListConfig.HeaderForeColor;
-				textCellSelected.Border = BorderType.None;
-				rowTemplateHeader.CellTemplates.Add(textCellSelected);
+				textCellHeader.Bounds = new Rectangle(0,0,clothesList.Width,AdvListConfig.HeaderHeight);
+				textCellHeader.TextFont = AdvListConfig.ItemFont;
+				textCellHeader.BackColor = AdvListConfig.ButtonBackColor;
+				textCellHeader.ForeColor = AdvListConfig.HeaderForeColor;
+				textCellHeader.Border = BorderType.None;
+				rowTemplateHeader.CellTemplates.Add(textCellHeader);
 				// The category list is the first level, so it gets no back cell. Callers must set
 				// displayedList before calling this method.
 				if(displayedList!=DisplayedList.CLOTHESLIST)
@@ -1149,7 +1148,7 @@ namespace CrossConvert
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString());
+				MessageBox.Show(ex.Message);
 			}
 		}
 		#endregion
@@ -1355,13 +1354,13 @@ namespace CrossConvert
 				int country  = ((DataBase.strResult)myArray[i]).country;
 				string aText = ResourceReader.GetExternalValue(country.ToString(),"Measures",languages[0]);
 				string measuredValue = ((DataBase.strResult)myArray[i]).val;
-				string[] testText;
+				string[] cellTexts;
 				// Multi-part results are shown as their ':'-separated parts. Otherwise the row
 				// shows the country name and the single value.
 				if(textCellsCount>2)
-					testText = measuredValue.Split(':');
+					cellTexts = measuredValue.Split(':');
 				else
-					testText = new string[]{aText,measuredValue};
+					cellTexts = new string[]{aText,measuredValue};
 				string imageString = "f_"+country.ToString();
 				Image image = ResourceReader.GetMeasureIcon(imageString);
 				if(image!=null)
@@ -1374,7 +1373,7 @@ namespace CrossConvert
 					emptyImg = true;
 				}
 				CreateTemplatesForList(images,textCellsCount);
-				FillEndList(testText,templateIndex,selectedTemplateIndex);
+				FillEndList(cellTexts,templateIndex,selectedTemplateIndex);
 				templateIndex+=2;
 				selectedTemplateIndex+=2;
 				itemCount+=1;
@@ -1413,9 +1412,7 @@ namespace CrossConvert
 				StreamWriter sw = new StreamWriter(Config.localPath+"\\About.htm");
 				while(sr.Peek( )>=0)
 				{
-					string str;
-					str=sr.ReadLine();
-					sw.WriteLine(str);
+					sw.WriteLine(sr.ReadLine());
 				}
 				sw.Flush();
 				sw.Close();
@@ -1459,9 +1456,7 @@ namespace CrossConvert
 				StreamWriter sw = new StreamWriter(Config.localPath+"\\Help.htm");
 				while(sr.Peek( )>=0)
 				{
-					string str;
-					str=sr.ReadLine();
-					sw.WriteLine(str);
+					sw.WriteLine(sr.ReadLine());
 				}
 				sw.Flush();
 				sw.Close();
