@@ -20,7 +20,7 @@ namespace CrossConvert
 		private System.Windows.Forms.PictureBox pictureBox1;
 		private System.Windows.Forms.PictureBox pictureBox2;
 		private Resco.Controls.AdvancedList translationList;
-		private ArrayList myArray = new ArrayList();
+		private ArrayList words = new ArrayList();
 		private System.Windows.Forms.Label lblSecondLang;
 		private System.Windows.Forms.Timer timer1;
 
@@ -42,7 +42,7 @@ namespace CrossConvert
 				{
 					ind++;
 					string[] strArr = line.Split(':');
-					myArray.Add(strArr[0]);
+					words.Add(strArr[0]);
 				}
 			}
 
@@ -122,7 +122,7 @@ namespace CrossConvert
 		#region Create list
 		private void FillList()
 		{
-			for (int i=0;i < myArray.Count;i++)
+			for (int i=0;i < words.Count;i++)
 			{
 				Row r = new Row();
 				if(translationList.DataRows.Count%2==0)
@@ -130,7 +130,7 @@ namespace CrossConvert
 				else
 					r.TemplateIndex = 1;//ostali
 				r.SelectedTemplateIndex = 2;//selektovan red
-				r.StringData = new string[1]{(string)myArray[i]};
+				r.StringData = new string[1]{(string)words[i]};
 
 				translationList.DataRows.Add(r);
 			}

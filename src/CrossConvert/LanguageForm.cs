@@ -13,7 +13,7 @@ namespace CrossConvert
 {
 	/// <summary>
 	/// Two side-by-side lists of the installed language packs: the left picks the main language,
-	/// the right the second. Row k in both lists and entry k in myArray describe the same pack.
+	/// the right the second. Row k in both lists and entry k in packs describe the same pack.
 	/// </summary>
 	public class LanguageForm : Form
 	{
@@ -25,7 +25,7 @@ namespace CrossConvert
 		private AdvancedList advancedList1;
 		private Label lblSecondLang;
 		private ColorButton colorButton1;
-		private ArrayList myArray = new ArrayList();
+		private ArrayList packs = new ArrayList();
 		private Label lblMainLang;
 		private int imageIndex = -1;
 		private int template = 0;
@@ -284,9 +284,9 @@ namespace CrossConvert
 							langList.ActiveRowIndex = langList.DataRows.Count - 1;
 							this.selectedItemIndex = langList.ActiveRowIndex;
 						}	
-						// Added only after the rows, so myArray indices stay equal to row indices
+						// Added only after the rows, so packs indices stay equal to row indices
 						// in both lists.
-						myArray.Add(f);				
+						packs.Add(f);				
 					}
 					catch(Exception)
 					{
@@ -474,10 +474,10 @@ namespace CrossConvert
 			{
 				if (langList.ActiveRowIndex != -1)
 				{
-					Config.lastMainLanguage = ((fInfo)myArray[langList.ActiveRowIndex]).fname;
+					Config.lastMainLanguage = ((fInfo)packs[langList.ActiveRowIndex]).fname;
 					if (advancedList1.ActiveRowIndex != -1)
 					{
-						Config.lastSecondLanguage = ((fInfo)myArray[advancedList1.ActiveRowIndex]).fname;
+						Config.lastSecondLanguage = ((fInfo)packs[advancedList1.ActiveRowIndex]).fname;
 					}
 					else
 					{
@@ -500,7 +500,7 @@ namespace CrossConvert
 			{
 				this.selectedItemIndex = this.langList.ActiveRowIndex;
 					// The button caption is shown in the newly chosen language.
-					colorButton1.Text = ResourceReader.GetExternalValue("btnLoad", "System", ((fInfo)myArray[langList.ActiveRowIndex]).fname);
+					colorButton1.Text = ResourceReader.GetExternalValue("btnLoad", "System", ((fInfo)packs[langList.ActiveRowIndex]).fname);
 
 			}
 		}

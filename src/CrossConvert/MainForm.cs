@@ -27,7 +27,7 @@ namespace CrossConvert
 		private Resco.Controls.AdvancedList clothesList;
 		private int categoryID;
 		private int countryID;
-		private ArrayList myArray;
+		private ArrayList listData;
 		private System.Windows.Forms.Label label1;
 		private DBMan dbMan;
 		private DBWoman dbWoman;
@@ -728,34 +728,34 @@ namespace CrossConvert
       clothesList.ShowHeader = true;
       if(gender==DataBase.enGender.Man)
       {
-        this.myArray = dbMan.GetBINCategories();
+        this.listData = dbMan.GetBINCategories();
         genderS = "man";
       }
             
       if(gender==DataBase.enGender.Woman)
       {
-        this.myArray = dbWoman.GetBINCategories();
+        this.listData = dbWoman.GetBINCategories();
         genderS = "woman";
       }
         
       if(gender==DataBase.enGender.Boy)
       {
-        this.myArray = dbBoy.GetBINCategories();
+        this.listData = dbBoy.GetBINCategories();
         genderS = "boy";
       }
         
       if (gender == DataBase.enGender.Girl)
       {
-        this.myArray = dbGirl.GetBINCategories();
+        this.listData = dbGirl.GetBINCategories();
         genderS = "girl";
       }
       this.clothesList.DataRows.Clear();
 
       string aText    = string.Empty;
       string secLText = string.Empty;
-      for(int i = 0; i<this.myArray.Count;i++)
+      for(int i = 0; i<this.listData.Count;i++)
       {
-        int id = Convert.ToInt32(this.myArray[i]);
+        int id = Convert.ToInt32(this.listData[i]);
         aText    = ResourceReader.GetExternalValue(id.ToString(),"Categories",languages[0]);
         if(languages[0] != languages[1])
           secLText = ResourceReader.GetExternalValue(id.ToString(),"Categories",languages[1]);
@@ -842,9 +842,9 @@ namespace CrossConvert
 					selectedSizeItemIndex = clothesList.ActiveRowIndex;
 					selectedItemIndex = clothesList.ActiveRowIndex;
 					sizeSelected = clothesList.DataRows[clothesList.ActiveRowIndex].StringData[0];
-					// myArray still holds the size records the rows were built from, in the same
+					// listData still holds the size records the rows were built from, in the same
 					// order, so the row index selects the matching record's indexID.
-					sizeIndexID = ((CrossConvert.DBManager.FileInfo)myArray[clothesList.ActiveRowIndex]).indexID;
+					sizeIndexID = ((CrossConvert.DBManager.FileInfo)listData[clothesList.ActiveRowIndex]).indexID;
 				}
 				if(displayedList==DisplayedList.ENDLIST)
 				{
@@ -856,18 +856,18 @@ namespace CrossConvert
 						if(displayedList==DisplayedList.CLOTHESLIST)
 						{
 							this.categorySelected = clothesList.DataRows[this.selectedItemIndex].StringData[0];
-							this.myArray = dbMan.GetBINMeasures(categoryID);
+							this.listData = dbMan.GetBINMeasures(categoryID);
 							ShowCountryList();
 						}
 						else if(displayedList==DisplayedList.COUNTRYLIST)
 						{
 							this.textCellsCount = 1;
-							this.myArray = dbMan.GetBINValues(categoryID,countryID);
+							this.listData = dbMan.GetBINValues(categoryID,countryID);
 							ShowSizeList();
 						}
 						else if(displayedList==DisplayedList.SIZELIST)
 						{
-							this.myArray = dbMan.GetBINResult(categoryID, sizeIndexID);
+							this.listData = dbMan.GetBINResult(categoryID, sizeIndexID);
 							this.textCellsCount = 2;
 							ShowEndList();
 						}
@@ -876,7 +876,7 @@ namespace CrossConvert
 						if(displayedList==DisplayedList.CLOTHESLIST)
 						{
 							this.categorySelected = clothesList.DataRows[this.selectedItemIndex].StringData[0];
-							this.myArray = dbWoman.GetBINMeasures(categoryID);
+							this.listData = dbWoman.GetBINMeasures(categoryID);
 							ShowCountryList();
 						}
 						else if(displayedList==DisplayedList.COUNTRYLIST)
@@ -890,7 +890,7 @@ namespace CrossConvert
 								this.textCellsCount = 4;
 							else
 								this.textCellsCount = 1;
-							this.myArray = dbWoman.GetBINValues(categoryID,countryID);
+							this.listData = dbWoman.GetBINValues(categoryID,countryID);
 							ShowSizeList();
 						}
 						else if(displayedList==DisplayedList.SIZELIST)
@@ -901,7 +901,7 @@ namespace CrossConvert
 							selectedSizeItemIndex      = clothesList.ActiveRowIndex;
 							if(this.textCellsCount==1)
 								textCellsCount++;
-							this.myArray = dbWoman.GetBINResult(categoryID, sizeIndexID);
+							this.listData = dbWoman.GetBINResult(categoryID, sizeIndexID);
 							ShowEndList();
 						}
 						break;
@@ -909,18 +909,18 @@ namespace CrossConvert
 						if(displayedList==DisplayedList.CLOTHESLIST)
 						{
 							this.categorySelected = clothesList.DataRows[this.selectedItemIndex].StringData[0];
-							this.myArray = dbBoy.GetBINMeasures(categoryID);
+							this.listData = dbBoy.GetBINMeasures(categoryID);
 							ShowCountryList();
 						}
 						else if(displayedList==DisplayedList.COUNTRYLIST)
 						{
 							this.textCellsCount = 1;
-							this.myArray = dbBoy.GetBINValues(categoryID,countryID);
+							this.listData = dbBoy.GetBINValues(categoryID,countryID);
 							ShowSizeList();
 						}
 						else if(displayedList==DisplayedList.SIZELIST)
 						{
-							this.myArray = dbBoy.GetBINResult(categoryID, sizeIndexID);
+							this.listData = dbBoy.GetBINResult(categoryID, sizeIndexID);
 							this.textCellsCount = 2;
 							ShowEndList();
 						}
@@ -929,7 +929,7 @@ namespace CrossConvert
 						if(displayedList==DisplayedList.CLOTHESLIST)
 						{
 							this.categorySelected = clothesList.DataRows[this.selectedItemIndex].StringData[0];
-							this.myArray = dbGirl.GetBINMeasures(categoryID);
+							this.listData = dbGirl.GetBINMeasures(categoryID);
 							ShowCountryList();
 						}
 						else if(displayedList==DisplayedList.COUNTRYLIST)
@@ -940,7 +940,7 @@ namespace CrossConvert
 								this.textCellsCount = 4;
 							else
 								this.textCellsCount = 1;
-							this.myArray = dbGirl.GetBINValues(categoryID,countryID);
+							this.listData = dbGirl.GetBINValues(categoryID,countryID);
 							ShowSizeList();
 						}
 						else if(displayedList==DisplayedList.SIZELIST)
@@ -948,7 +948,7 @@ namespace CrossConvert
 							selectedSizeItemIndex      = clothesList.ActiveRowIndex;
 							if(this.textCellsCount==1)
 								textCellsCount++;
-							this.myArray = dbGirl.GetBINResult(categoryID, sizeIndexID);
+							this.listData = dbGirl.GetBINResult(categoryID, sizeIndexID);
 							ShowEndList();
 						}
 						break;
@@ -999,15 +999,15 @@ namespace CrossConvert
 			}
 			else if(displayedList==DisplayedList.SIZELIST)
 			{
-				// myArray is reloaded for the target list because it currently holds the data of
+				// listData is reloaded for the target list because it currently holds the data of
 				// the list being left.
-				this.myArray = dbMan.GetBINMeasures(categoryID);
+				this.listData = dbMan.GetBINMeasures(categoryID);
 				ShowCountryList();
 				clothesList.ActiveRowIndex = selectedCountriesItemIndex;
 			}
 			else if(displayedList==DisplayedList.ENDLIST)
 			{
-				this.myArray = dbMan.GetBINValues(categoryID,countryID);
+				this.listData = dbMan.GetBINValues(categoryID,countryID);
 				// The end list used two cells, but the size list for this gender has only one
 				// column.
 				this.textCellsCount = 1;
@@ -1025,13 +1025,13 @@ namespace CrossConvert
 			}
 			else if(displayedList==DisplayedList.SIZELIST)
 			{
-				this.myArray = dbBoy.GetBINMeasures(categoryID);
+				this.listData = dbBoy.GetBINMeasures(categoryID);
 				ShowCountryList();
 				clothesList.ActiveRowIndex = selectedCountriesItemIndex;
 			}
 			else if(displayedList==DisplayedList.ENDLIST)
 			{
-				this.myArray = dbBoy.GetBINValues(categoryID,countryID);
+				this.listData = dbBoy.GetBINValues(categoryID,countryID);
 				this.textCellsCount = 1;
 				ShowSizeList();
 				clothesList.ActiveRowIndex = selectedSizeItemIndex;
@@ -1047,13 +1047,13 @@ namespace CrossConvert
 			}
 			else if(displayedList==DisplayedList.SIZELIST)
 			{
-				this.myArray = dbWoman.GetBINMeasures(categoryID);
+				this.listData = dbWoman.GetBINMeasures(categoryID);
 				ShowCountryList();
 				clothesList.ActiveRowIndex = selectedCountriesItemIndex;
 			}
 			else if(displayedList==DisplayedList.ENDLIST)
 			{
-				this.myArray = dbWoman.GetBINValues(categoryID,countryID);
+				this.listData = dbWoman.GetBINValues(categoryID,countryID);
 				// Only a two-column result came from a single-column size list. Counts of 3 or 4
 				// already match the size list and are kept.
 				if(this.textCellsCount==2)
@@ -1072,13 +1072,13 @@ namespace CrossConvert
 			}
 			else if(displayedList==DisplayedList.SIZELIST)
 			{
-				this.myArray = dbGirl.GetBINMeasures(categoryID);
+				this.listData = dbGirl.GetBINMeasures(categoryID);
 				ShowCountryList();
 				clothesList.ActiveRowIndex = selectedCountriesItemIndex;
 			}
 			else if(displayedList==DisplayedList.ENDLIST)
 			{
-				this.myArray = dbGirl.GetBINValues(categoryID,countryID);
+				this.listData = dbGirl.GetBINValues(categoryID,countryID);
 				if(this.textCellsCount==2)
 					textCellsCount = 1;
 				ShowSizeList();
@@ -1187,9 +1187,9 @@ namespace CrossConvert
 			clothesList.HeaderRow.StringData = new string[]{categorySelected,"<--"};
 			clothesList.ShowHeader = true;
 			string aText="",secLText="";
-			for(int i = 0; i<myArray.Count;i++)
+			for(int i = 0; i<listData.Count;i++)
 			{
-				int id = Convert.ToInt32(myArray[i]);
+				int id = Convert.ToInt32(listData[i]);
 				aText    = ResourceReader.GetExternalValue(id.ToString(),"Measures",languages[0]);
 				if(languages[0] != languages[1])
 					secLText = ResourceReader.GetExternalValue(id.ToString(),"Measures",languages[1]);
@@ -1256,10 +1256,10 @@ namespace CrossConvert
 
 		private void FillSizeList()
 		{
-			for(int i = 0; i<myArray.Count;i++)
+			for(int i = 0; i<listData.Count;i++)
 			{
 				Resco.Controls.Row row1 = new Resco.Controls.Row();
-				string s = ((CrossConvert.DBManager.FileInfo)myArray[i]).val;
+				string s = ((CrossConvert.DBManager.FileInfo)listData[i]).val;
 				// Each size value is ':'-separated, with one part per column. For example,
 				// "75:80:90" fills the three Band UP, Band DN and Bust cells.
 				row1.StringData = s.Split(':');
@@ -1349,11 +1349,11 @@ namespace CrossConvert
 			clothesList.HeaderRow.StringData = new string[]{categorySelected+"/"+countrySelected+"/"+this.sizeSelected,"<--"};
 			clothesList.ShowHeader = true;
 
-			for(int i = 0; i<myArray.Count;i++)
+			for(int i = 0; i<listData.Count;i++)
 			{
-				int country  = ((DataBase.strResult)myArray[i]).country;
+				int country  = ((DataBase.strResult)listData[i]).country;
 				string aText = ResourceReader.GetExternalValue(country.ToString(),"Measures",languages[0]);
-				string measuredValue = ((DataBase.strResult)myArray[i]).val;
+				string measuredValue = ((DataBase.strResult)listData[i]).val;
 				string[] cellTexts;
 				// Multi-part results are shown as their ':'-separated parts. Otherwise the row
 				// shows the country name and the single value.
