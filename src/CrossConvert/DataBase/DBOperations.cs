@@ -103,20 +103,17 @@ namespace CrossConvert.DataBase
         }
 
         /// <summary>
-        /// Same as GetCategories but read from the file; the count kept in index is not used
-        /// afterwards.
+        /// Same as GetCategories but read from the file.
         /// </summary>
         public ArrayList GetBINCategories()
         {
             DBManager.FileManager f = new DBManager.FileManager(DBName);
             ArrayList retList = new ArrayList();
             f.OpenStreamForRead();
-            int index = 0;
             int tmpVal = 0;
             
             while (f.CanRead())
             {
-                index++;
                 tmpVal = f.ReadRecord().categoryID;
                	if (FindMyObject(retList, tmpVal) < 0)
                	{
@@ -160,8 +157,7 @@ namespace CrossConvert.DataBase
             int tmpVal = 0;
             while (f.CanRead())
             {
-                DBManager.FileInfo tmpInfo = new DBManager.FileInfo();
-                tmpInfo = f.ReadRecord();
+                DBManager.FileInfo tmpInfo = f.ReadRecord();
                 if(category == tmpInfo.categoryID)
                 {
                     tmpVal = tmpInfo.measureID;
@@ -204,11 +200,9 @@ namespace CrossConvert.DataBase
             ArrayList retList = new ArrayList();
             ArrayList values = new ArrayList();
             f.OpenStreamForRead();
-            string tmpVal = string.Empty;
             while (f.CanRead())
             {
-                DBManager.FileInfo tmpInfo = new DBManager.FileInfo();
-                tmpInfo = f.ReadRecord();
+                DBManager.FileInfo tmpInfo = f.ReadRecord();
                 if (category == tmpInfo.categoryID && country == tmpInfo.measureID && tmpInfo.val!="_")
                 {
                     // Padding happens before the duplicate test, so duplicates are judged on the
@@ -258,19 +252,14 @@ namespace CrossConvert.DataBase
             DBManager.FileManager f = new DBManager.FileManager(DBName);
             ArrayList retList = new ArrayList();
             f.OpenStreamForRead();
-            string tmpValue = string.Empty;
             while (f.CanRead())
             {
-                DBManager.FileInfo tmpInfo = new DBManager.FileInfo();
-                tmpInfo = f.ReadRecord();
+                DBManager.FileInfo tmpInfo = f.ReadRecord();
                 if (category == tmpInfo.categoryID && tmpInfo.indexID == index)
                 {
-                    tmpValue = tmpInfo.val;
-
-
                     strResult tmprec;
                     tmprec.country = tmpInfo.measureID;
-                    tmprec.val = tmpValue;
+                    tmprec.val = tmpInfo.val;
                     retList.Add(tmprec);
                 }
             }
@@ -291,36 +280,31 @@ namespace CrossConvert.DataBase
             ArrayList retList3 = new ArrayList();
             ArrayList[] braList = new ArrayList[3];
             f.OpenStreamForRead();
-            string tmpValue = string.Empty;
             while (f.CanRead())
             {
-                DBManager.FileInfo tmpInfo = new DBManager.FileInfo();
-                tmpInfo = f.ReadRecord();
+                DBManager.FileInfo tmpInfo = f.ReadRecord();
                 if (tmpInfo.categoryID == 15 && tmpInfo.indexID==index1)
                 {
-                    tmpValue = tmpInfo.val;
                     strResult tmprec;
                     tmprec.country = tmpInfo.measureID;
-                    tmprec.val = tmpValue;
+                    tmprec.val = tmpInfo.val;
                     retList1.Add(tmprec);
                 }
 
 
                 if (tmpInfo.categoryID == 16 && tmpInfo.indexID == index2)
                 {
-                    tmpValue = tmpInfo.val;
                     strResult tmprec;
                     tmprec.country = tmpInfo.measureID;
-                    tmprec.val = tmpValue;
+                    tmprec.val = tmpInfo.val;
                     retList2.Add(tmprec);
                 }
 
                 if (tmpInfo.categoryID == 17 && tmpInfo.indexID == index3)
                 {
-                    tmpValue = tmpInfo.val;
                     strResult tmprec;
                     tmprec.country = tmpInfo.measureID;
-                    tmprec.val = tmpValue;
+                    tmprec.val = tmpInfo.val;
                     retList3.Add(tmprec);
                 }
                
