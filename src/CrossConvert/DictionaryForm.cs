@@ -29,15 +29,15 @@ namespace CrossConvert
 		{
 			InitializeComponent();
 
-			bool flag = false;
+			bool noMoreWords = false;
 			int ind = 0;
 			string line;
-			while(!flag)
+			while(!noMoreWords)
 			{	
 				ResourceReader.status_GetExternalValue = false;
 				line = ResourceReader.GetExternalValue(ind.ToString(),"Dict",Config.lastMainLanguage);
 				if(!ResourceReader.status_GetExternalValue)
-					flag = true;
+					noMoreWords = true;
 				else
 				{
 					ind++;
@@ -86,7 +86,7 @@ namespace CrossConvert
 			template1.Height = AdvListConfig.DictionaryListCellHeight * template1.CellTemplates.Count;
 
 
-			RowTemplate clinetListTemplate2 = new RowTemplate();
+			RowTemplate template2 = new RowTemplate();
 
 			TextCell textCell2 = new TextCell();
 
@@ -96,11 +96,11 @@ namespace CrossConvert
             textCell2.ForeColor = AdvListConfig.ItemForeColor;
             textCell2.TextFont = AdvListConfig.ItemFont;
             
-            clinetListTemplate2.CellTemplates.Add(textCell2);
+            template2.CellTemplates.Add(textCell2);
 			
-			clinetListTemplate2.Height = AdvListConfig.DictionaryListCellHeight * template1.CellTemplates.Count;
+			template2.Height = AdvListConfig.DictionaryListCellHeight * template1.CellTemplates.Count;
 
-			RowTemplate clinetListTemplate3 = new RowTemplate();
+			RowTemplate template3 = new RowTemplate();
 
 			TextCell textCell3 = new TextCell();
 
@@ -111,11 +111,11 @@ namespace CrossConvert
 			textCell3.Border = AdvListConfig.BorderType;
 			textCell3.TextFont = AdvListConfig.ItemFont;
 			textCell3.AutoHeight = true;
-			clinetListTemplate3.CellTemplates.Add(textCell3);
+			template3.CellTemplates.Add(textCell3);
 
 			translationList.Templates.Add(template1);
-			translationList.Templates.Add(clinetListTemplate2);
-			translationList.Templates.Add(clinetListTemplate3);
+			translationList.Templates.Add(template2);
+			translationList.Templates.Add(template3);
 		}
 		#endregion
 
@@ -213,18 +213,11 @@ namespace CrossConvert
 		#region Event for moving around the list
 		private void translationList_ActiveRowChanged(object sender, EventArgs e)
 		{
-			string ind;
-			string[] strArr;
-			string tran;
-			string[] arrTran;
-			int n;
 			if(fHold && hold>0)
 			{
 				// Print selected word
-				n = translationList.ActiveRowIndex;
-				ind = n.ToString();
 				string wordTransl = ResourceReader.GetExternalValue(
-					ind,"Dict",Config.lastSecondLanguage);
+					translationList.ActiveRowIndex.ToString(),"Dict",Config.lastSecondLanguage);
 				string[] arrWord = wordTransl.Split(':');
 				lblTranslation.Text = arrWord[0];
 				
@@ -233,10 +226,8 @@ namespace CrossConvert
 			}
 			else
 			{
-				n = translationList.ActiveRowIndex;
-				tran = n.ToString();
 				string wordTransl = ResourceReader.GetExternalValue(
-					tran,"Dict",Config.lastSecondLanguage);
+					translationList.ActiveRowIndex.ToString(),"Dict",Config.lastSecondLanguage);
 				string[] arrWord = wordTransl.Split(':');
 				lblTranslation.Text = arrWord[0];
 			}
@@ -278,7 +269,7 @@ namespace CrossConvert
 			imgList.ImageSize = new Size(31, 20);
 
 			// Get primary image
-			Image primaryImage = ResourceReader.GetFlag((string)Config.lastMainLanguage);
+			Image primaryImage = ResourceReader.GetFlag(Config.lastMainLanguage);
 			imgList.Images.Add(primaryImage);
 			
 
@@ -301,8 +292,6 @@ namespace CrossConvert
 		#region Keyboard controll
 		private void DictionaryForm_KeyDown(object sender, KeyEventArgs e)
 		{
-			
-			Row rowSelectedItem = new Row();
 
 			switch(e.KeyCode.ToString())
 			{
@@ -311,8 +300,7 @@ namespace CrossConvert
                     if(selectedItemIndex > 0)
                     {
                         selectedItemIndex--;
-                        rowSelectedItem = translationList.DataRows[selectedItemIndex];
-                        translationList.SelectedRow = rowSelectedItem;
+                        translationList.SelectedRow = translationList.DataRows[selectedItemIndex];
                     }        
                     break;
 
@@ -326,8 +314,7 @@ namespace CrossConvert
                     else if(selectedItemIndex <= translationList.DataRows.Count-2)
                     {
                         selectedItemIndex++;
-                        rowSelectedItem = translationList.DataRows[selectedItemIndex];
-                        translationList.SelectedRow = rowSelectedItem;
+                        translationList.SelectedRow = translationList.DataRows[selectedItemIndex];
                     }
                     break;
 					
