@@ -21,7 +21,7 @@ namespace CrossConvert
 	
 		private Resco.Controls.AdvancedList langList;
 		private ImageList languagesIcons;
-		public bool flag = false;
+		public bool fillingLists = false;
 		private AdvancedList advancedList1;
 		private Label lblSecondLang;
 		private ColorButton colorButton1;
@@ -51,8 +51,7 @@ namespace CrossConvert
 				// Stops the reader from fetching DTDs or external entities that the file refers to.
 				reader.XmlResolver = null;
 				reader.MoveToContent();	
-				string s = reader.ReadElementString();
-				return s;
+				return reader.ReadElementString();
 			}
 			finally
 			{
@@ -240,7 +239,7 @@ namespace CrossConvert
 		{
 			// While set, langList_ActiveRowChanged ignores the row changes caused by filling the
 			// list and preselecting the stored language.
-			flag = true;
+			fillingLists = true;
 			fInfo f;
 			
 			try
@@ -299,7 +298,7 @@ namespace CrossConvert
 			{
 				MessageBox.Show("Error #3: The process failed: " + ex.ToString());
 			}
-			flag = false;
+			fillingLists = false;
 		}
 		
 		/// <summary>
@@ -400,7 +399,7 @@ namespace CrossConvert
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show(ex.Message.ToString());
+				MessageBox.Show(ex.Message);
 			}		
 		}
 
@@ -425,16 +424,16 @@ namespace CrossConvert
 		/// </summary>
 		private void FillAdvancedList(string text, int template, int selectedTemplate, string fName)
 		{
-			string[] row1 = new string[]{text, fName};
+			string[] rowStrings = new string[]{text, fName};
 			Row rw = new Row();
 			rw.TemplateIndex = template;
 			rw.SelectedTemplateIndex = selectedTemplate;
-			rw.StringData = row1;
+			rw.StringData = rowStrings;
 
 			Row rw2 = new Row();
 			rw2.TemplateIndex = template;
 			rw2.SelectedTemplateIndex = selectedTemplate;
-			rw2.StringData = row1;
+			rw2.StringData = rowStrings;
 			
 			langList.DataRows.Add(rw);
 			advancedList1.DataRows.Add(rw2);
@@ -496,7 +495,7 @@ namespace CrossConvert
 
 		private void langList_ActiveRowChanged(object sender, EventArgs e)
 		{
-			if (langList.ActiveRowIndex != -1 && !flag)
+			if (langList.ActiveRowIndex != -1 && !fillingLists)
 			{
 				this.selectedItemIndex = this.langList.ActiveRowIndex;
 					// The button caption is shown in the newly chosen language.
@@ -511,8 +510,6 @@ namespace CrossConvert
 		private void LanguageForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 
-			Row rw = new Row();
-
 			switch (e.KeyCode.ToString())
 			{
 					
@@ -520,8 +517,7 @@ namespace CrossConvert
 								if (selectedItemIndex > 0)
 								{
 									selectedItemIndex--;
-									rw = this.langList.DataRows[selectedItemIndex];
-									langList.SelectedRow = rw;
+									langList.SelectedRow = this.langList.DataRows[selectedItemIndex];
 								}
 							}break;
 				case ("Down"):{
@@ -537,8 +533,7 @@ namespace CrossConvert
 								  if (selectedItemIndex <= this.langList.DataRows.Count-2)
 								  {
 									  selectedItemIndex++;
-									  rw = this.langList.DataRows[selectedItemIndex];
-									  langList.SelectedRow = rw;
+									  langList.SelectedRow = this.langList.DataRows[selectedItemIndex];
 								  }
 							  }break;
 					
