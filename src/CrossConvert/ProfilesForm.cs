@@ -149,7 +149,7 @@ namespace CrossConvert
       this.btnAdd.TextShift = true;
       this.btnAdd.TransparentIcon = true;
       this.btnAdd.TransparentImage = true;
-      this.btnAdd.Click += new System.EventHandler(this.colorButton1_Click);
+      this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
       // 
       // btnEdit
       // 
@@ -169,7 +169,7 @@ namespace CrossConvert
       this.btnEdit.TextShift = true;
       this.btnEdit.TransparentIcon = true;
       this.btnEdit.TransparentImage = true;
-      this.btnEdit.Click += new System.EventHandler(this.colorButton2_Click);
+      this.btnEdit.Click += new System.EventHandler(this.btnEdit_Click);
       // 
       // btnDelete
       // 
@@ -189,7 +189,7 @@ namespace CrossConvert
       this.btnDelete.TextShift = true;
       this.btnDelete.TransparentIcon = true;
       this.btnDelete.TransparentImage = true;
-      this.btnDelete.Click += new System.EventHandler(this.colorButton3_Click);
+      this.btnDelete.Click += new System.EventHandler(this.btnDelete_Click);
       // 
       // btnView
       // 
@@ -244,10 +244,10 @@ namespace CrossConvert
     /// The dialog is modal, and the list is not reloaded afterwards, so a new profile shows only
     /// after the next GetProfiles call.
     /// </summary>
-    private void colorButton1_Click(object sender, System.EventArgs e)
+    private void btnAdd_Click(object sender, System.EventArgs e)
     {
-      AddNewProfile aNP = new AddNewProfile();
-      aNP.ShowDialog();
+      AddNewProfile addDialog = new AddNewProfile();
+      addDialog.ShowDialog();
     }
 
     private void btnView_Click(object sender, EventArgs e)
@@ -264,9 +264,9 @@ namespace CrossConvert
 
         // --
 
-        ViewProfileForm viewHud = new ViewProfileForm(name);
+        ViewProfileForm viewForm = new ViewProfileForm(name);
 
-        viewHud.ShowDialog();
+        viewForm.ShowDialog();
       }
     }
 
@@ -297,7 +297,7 @@ namespace CrossConvert
       }
     }
 
-    private void colorButton2_Click(object sender, EventArgs e)
+    private void btnEdit_Click(object sender, EventArgs e)
     {
       // Each profile is added through XmlWorker with fixed values, then the list is reloaded so
       // the new files appear.
@@ -390,7 +390,7 @@ namespace CrossConvert
       }
     }
 
-    private void colorButton3_Click(object sender, EventArgs e)
+    private void btnDelete_Click(object sender, EventArgs e)
     {
       if (profilesList.ActiveRowIndex >= 0)
       {
@@ -400,10 +400,7 @@ namespace CrossConvert
 
         // On success the list is rebuilt from disk so the deleted file disappears; on failure the
         // list is left as it is.
-        bool deletion = xWorker.DeleteXmlProfile(profileName);
-
-
-        if (deletion)
+        if (xWorker.DeleteXmlProfile(profileName))
         {
           GetProfiles();
         }
