@@ -90,8 +90,8 @@ namespace CrossConvert
 				// template1 - not selected
 				//
 
-				RowTemplate reTemplate1 = new RowTemplate();
-				reTemplate1.Name = "template";
+				RowTemplate rowTemplate1 = new RowTemplate();
+				rowTemplate1.Name = "template";
 
 				TextCell txtCell1 = new TextCell();
 				txtCell1.Name = "txt";				
@@ -126,18 +126,18 @@ namespace CrossConvert
 				rightTextCell.TextFont = AdvListConfig.ItemFont;
 
 				//add the cells into the templates
-				reTemplate1.CellTemplates.Add(txtCell1);
-				reTemplate1.CellTemplates.Add(rightTextCell);
-				reTemplate1.CellTemplates.Add(imgCell);
-				reTemplate1.Height = AdvListConfig.TemplateHeight;
+				rowTemplate1.CellTemplates.Add(txtCell1);
+				rowTemplate1.CellTemplates.Add(rightTextCell);
+				rowTemplate1.CellTemplates.Add(imgCell);
+				rowTemplate1.Height = AdvListConfig.TemplateHeight;
 			
 
 				//
 				// template 2 - not selected
 				//
 
-				RowTemplate reTemplate2 = new RowTemplate();
-				reTemplate2.Name = "template";
+				RowTemplate rowTemplate2 = new RowTemplate();
+				rowTemplate2.Name = "template";
 
 				TextCell textCell2 = new TextCell();
 				textCell2.Name = "txt";				
@@ -168,17 +168,17 @@ namespace CrossConvert
 				rightTextCell2.TextFont = AdvListConfig.ItemFont;
 
 				//add the cells into the templates
-				reTemplate2.CellTemplates.Add(textCell2);
-				reTemplate2.CellTemplates.Add(rightTextCell2);
-				reTemplate2.CellTemplates.Add(imgCell2);
-				reTemplate2.Height = AdvListConfig.TemplateHeight;
+				rowTemplate2.CellTemplates.Add(textCell2);
+				rowTemplate2.CellTemplates.Add(rightTextCell2);
+				rowTemplate2.CellTemplates.Add(imgCell2);
+				rowTemplate2.Height = AdvListConfig.TemplateHeight;
 			
 				//
 				//template 3 - selected
 				//
 
-				RowTemplate reTemplate3 = new RowTemplate();
-				reTemplate3.Name = "selected";
+				RowTemplate rowTemplate3 = new RowTemplate();
+				rowTemplate3.Name = "selected";
 
 				TextCell textCell3 = new TextCell();
 				textCell3.Name = "txt selected";				
@@ -209,21 +209,21 @@ namespace CrossConvert
 				rightTextCell3.BackColor = AdvListConfig.SelectedItemBackColor;
 
 				//add the cells into the templates
-				reTemplate3.CellTemplates.Add(textCell3);
-				reTemplate3.CellTemplates.Add(rightTextCell3);
-				reTemplate3.CellTemplates.Add(imgCell3);
-				reTemplate3.Height = AdvListConfig.TemplateHeight;
+				rowTemplate3.CellTemplates.Add(textCell3);
+				rowTemplate3.CellTemplates.Add(rightTextCell3);
+				rowTemplate3.CellTemplates.Add(imgCell3);
+				rowTemplate3.Height = AdvListConfig.TemplateHeight;
 			
 				//add templates to the list control
-				this.profilesList.Templates.Add(reTemplate1);   
-				this.profilesList.Templates.Add(reTemplate2);   
-				this.profilesList.Templates.Add(reTemplate3);   
+				this.profilesList.Templates.Add(rowTemplate1);   
+				this.profilesList.Templates.Add(rowTemplate2);   
+				this.profilesList.Templates.Add(rowTemplate3);   
             }
             catch(Exception ex)
             {
 				// On any failure a message is shown and the form still opens, possibly with fewer
 				// templates than the rows expect.
-				MessageBox.Show(ex.Message.ToString());
+				MessageBox.Show(ex.Message);
             }
         }
 

@@ -126,22 +126,22 @@ namespace CrossConvert
 
 							//delete the node from the xml docment
 							//delete the element
-							System.Xml.XmlNode xAttribute = root.ChildNodes.Item(this.indexOfTag);
-							root.RemoveChild(xAttribute);
+							System.Xml.XmlNode oldElement = root.ChildNodes.Item(this.indexOfTag);
+							root.RemoveChild(oldElement);
 							//create the elemen
-							System.Xml.XmlElement xelem2 = xdoc.CreateElement(propName);
-							xelem2.InnerText = propValue;
+							System.Xml.XmlElement newElement = xdoc.CreateElement(propName);
+							newElement.InnerText = propValue;
 							//add y into x
-							root.AppendChild(xelem2);
+							root.AppendChild(newElement);
 						}
 					}
 					else
 					{
 						//create new xml element
-						System.Xml.XmlElement xelem2 = xdoc.CreateElement(propName);
-						xelem2.InnerText = propValue;
+						System.Xml.XmlElement newElement = xdoc.CreateElement(propName);
+						newElement.InnerText = propValue;
 						//add y into x
-						root.AppendChild(xelem2);
+						root.AppendChild(newElement);
 					}
 				}
 				
