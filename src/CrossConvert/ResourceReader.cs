@@ -9,7 +9,7 @@ using System.IO;
 namespace CrossConvert
 {
 	/// <summary>
-	/// Summary description for LoadLocalResources.
+	/// Summary description for ResourceReader.
 	/// </summary>
 	public class ResourceReader
 	{
@@ -81,7 +81,7 @@ namespace CrossConvert
                     return "{" + libName + "." + libFile + "." + key + "}";
                 }
             }
-            catch (Exception e2)
+            catch (Exception)
             {
                 // Any load or lookup failure yields this fixed text and clears the status flag.
                 status_GetExternalValue = false;
@@ -128,15 +128,14 @@ namespace CrossConvert
 				
 				if (s != null)
 				{
-					Bitmap st_im = new Bitmap(s);
-					return (st_im);
+					return new Bitmap(s);
 				}
 				else
 				{
 					return (null);
 				}
 			}
-			catch(Exception e)
+			catch(Exception)
 			{
 				return (null);
 			}
@@ -159,8 +158,7 @@ namespace CrossConvert
                 // catch shows the message and returns null.
                 Stream s = myAssembly.GetManifestResourceStream(libName + ".Icon.ico");
 
-                Icon st_im = new Icon(s);
-                return st_im;
+                return new Icon(s);
             }
             catch (Exception e)
             {
@@ -187,9 +185,7 @@ namespace CrossConvert
                 // "LangEN.EN.bmp".
                 Stream s = myAssembly.GetManifestResourceStream(libName + "." + language + ".bmp");
 
-                Bitmap st_im = new Bitmap(s);
-
-                return st_im;
+                return new Bitmap(s);
             }
             catch (Exception e)
             {
