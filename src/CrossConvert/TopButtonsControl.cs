@@ -122,9 +122,9 @@ namespace CrossConvert
 		private void OnButtonClicked(int buttonIndex)
 		{
 			// The event is raised only when at least one subscriber is attached.
-			if (this.TopButtonClickedEventHandlerEvent != null)
+			if (this.topButtonClicked != null)
 			{
-				this.TopButtonClickedEventHandlerEvent(this, new TopButtonClickedEventArgs(buttonIndex));
+				this.topButtonClicked(this, new TopButtonClickedEventArgs(buttonIndex));
 			}
 
 		}
@@ -133,7 +133,7 @@ namespace CrossConvert
 		public delegate void TopButtonClickedEventHandler(object sender, TopButtonClickedEventArgs e);
 
 
-		private TopButtonClickedEventHandler TopButtonClickedEventHandlerEvent;
+		private TopButtonClickedEventHandler topButtonClicked;
 		/// <summary>
 		/// Explicit accessors over the private delegate field, which OnButtonClicked invokes
 		/// directly.
@@ -142,12 +142,12 @@ namespace CrossConvert
 		{
 			add
 			{
-				this.TopButtonClickedEventHandlerEvent += value;
+				this.topButtonClicked += value;
 			}
 
 			remove
 			{
-				this.TopButtonClickedEventHandlerEvent -= value;
+				this.topButtonClicked -= value;
 			}
 		}
 
